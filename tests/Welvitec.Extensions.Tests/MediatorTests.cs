@@ -1,5 +1,4 @@
 using System.Threading;
-using System.Threading.Tasks;
 using Welvitec.Extensions.AppManagement;
 using Xunit;
 
@@ -11,17 +10,20 @@ namespace Welvitec.Extensions.Tests
     [Fact]
     public void MediateBlocksUntilResumeAndReturnsItsResponse()
     {
+      int response = -1;
+      Thread mediate = new Thread( () => response = Mediator.Mediate( EventType.MessageYesNo, "Save?" ) );
+      mediate.IsBackground = true;
       DaVinciManager.Instance.EnableDaVinciAlerts();
       try
       {
         string written = AlertTests.Capture( () =>
         {
-          Task<int> mediate = Task.Run( () => Mediator.Mediate( EventType.MessageYesNo, "Save?" ) );
-          Assert.False( mediate.Wait( 500 ) );
+          mediate.Start();
+          Assert.False( mediate.Join( 500 ) );
           Mediator.Resume( 2 );
-          Assert.True( mediate.Wait( 5000 ) );
-          Assert.Equal( 2, mediate.Result );
+          Assert.True( mediate.Join( 5000 ) );
         } );
+        Assert.Equal( 2, response );
         Assert.Equal( "MessageYesNo|Save?|Normal", written.Trim() );
       }
       finally
