@@ -37,8 +37,8 @@ namespace Welvitec.Extensions.AppManagement
 
     /// <summary>
     /// Suspends the thread to be resumed later by Resume or Resume returns immediately if Resume was called before SuspendThread
-    /// Reset() resets the event condition
-    /// Wait() suspends the thread until the condition is established (or if its already set)
+    /// Wait() suspends the thread until the condition is established (or returns at once if its already set)
+    /// Reset() then resets the event condition for the next call
     /// </summary>
     private static void SuspendThread()
     {
@@ -46,8 +46,8 @@ namespace Welvitec.Extensions.AppManagement
        * I've omitted timeout parameters. The ability to
        * accept a CancellationToken is still a possiblity
        * to be added later */
-      mres.Reset();
       mres.Wait();
+      mres.Reset();
     }
 
     /// <summary>

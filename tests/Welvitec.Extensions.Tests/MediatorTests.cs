@@ -31,5 +31,17 @@ namespace Welvitec.Extensions.Tests
         DaVinciManager.Instance.DisableDaVinciAlerts();
       }
     }
+
+    [Fact]
+    public void ResumeBeforeMediateMakesItReturnAtOnce()
+    {
+      int response = -1;
+      Thread mediate = new Thread( () => response = Mediator.Mediate( EventType.MessageYesNo, "Again?" ) );
+      mediate.IsBackground = true;
+      Mediator.Resume( 7 );
+      mediate.Start();
+      Assert.True( mediate.Join( 5000 ) );
+      Assert.Equal( 7, response );
+    }
   }
 }
