@@ -35,12 +35,12 @@ namespace Welvitec.Extensions.AppManagement
       // Borrows the StartInfo of a throwaway EventfulProcess to build the settings; only the
       // StartInfo object is used afterwards.
       ProcessStartInfo psi = new EventfulProcess()
-{
-	StartInfo =
-	{
-		FileName = filename
-	}
-}.StartInfo;
+      {
+        StartInfo =
+        {
+          FileName = filename
+        }
+      }.StartInfo;
 
       return Start( psi );
     }
