@@ -21,9 +21,9 @@ namespace Welvitec.Extensions.NamedPipes
 
       // Every size limit is raised to Int32.MaxValue (2147483647) so large file and state payloads
       // are not rejected by the default quotas.
-      this.MaxReceivedMessageSize = 2147483647; // This property is the backbone of this class.
+      this.MaxReceivedMessageSize = int.MaxValue; // This property is the backbone of this class.
       this.MaxBufferSize = int.MaxValue;
-      this.MaxBufferPoolSize = 2147483647;
+      this.MaxBufferPoolSize = int.MaxValue;
       // An unbounded receive timeout keeps the channel open while a reply waits on the user.
       this.ReceiveTimeout = System.TimeSpan.MaxValue; // This shouldn't matter unless the user sits on a dialog for too long
       // Assigned last so the MaxDepth of 64 set just above is the value the binding uses.
