@@ -160,13 +160,13 @@ namespace Welvitec.Extensions.AppManagement
 
 		public void RegisterParentProcess( string parentProcessId )
     {
-      int ret;
+      int processId;
 
 			// A null or non-numeric id is ignored, leaving no parent watched; GetProcessById
 			// throws if no process has that id.
-			if ( ( parentProcessId != null ) && int.TryParse( parentProcessId, out ret ) )
+			if ( ( parentProcessId != null ) && int.TryParse( parentProcessId, out processId ) )
       {
-        ApplicationProcess = Process.GetProcessById( ret );
+        ApplicationProcess = Process.GetProcessById( processId );
         // Without EnableRaisingEvents the Exited handler would never fire.
         ApplicationProcess.EnableRaisingEvents = true;
 
